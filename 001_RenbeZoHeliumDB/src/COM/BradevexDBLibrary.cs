@@ -18,7 +18,7 @@ namespace RenbeZo.Helium.DB.COM
     using System.Xml.Serialization;
 
     [ClassInterface(ClassInterfaceType.None), ProgId("Bradevex.DBLibrary"), Guid("5EA1E305-29D8-4cd0-9206-C013E00DCA46"), ComVisible(true)]
-    public class BradevexDBLibrary : IBradevexDBLibrary, INotificationObject, IHMMImportNotification
+    public class BradevexDBLibrary : IBradevexDBLibrary, IBradevexDBNotificationObject, IHMMImportNotification
     {
         private AlbumsPagingList _albumsPagingList;
         private FavAlbumsPagingList _favAlbumsPagingList;
@@ -297,14 +297,19 @@ namespace RenbeZo.Helium.DB.COM
         }
 
         /// <summary>
-        /// This and TestConnectMYSQL make the same call, and both leave lastErrorMessage untouched
-        /// when the test fails.
+        /// This and TestConnectMYSQL make the same call, and both copy the manager's message into
+        /// lastErrorMessage when the test fails.
         /// </summary>
         public bool TestConnectMSSQL()
         {
             if (_sqlManager != null)
             {
-                return _sqlManager.TestServerConnection();
+                bool flag = _sqlManager.TestServerConnection();
+                if (!flag)
+                {
+                    lastErrorMessage = _sqlManager.ErrorMessage;
+                }
+                return flag;
             }
             lastErrorMessage = "_sqlManager not assigned";
             return false;
@@ -314,21 +319,28 @@ namespace RenbeZo.Helium.DB.COM
         {
             if (_sqlManager != null)
             {
-                return _sqlManager.TestServerConnection();
+                bool flag = _sqlManager.TestServerConnection();
+                if (!flag)
+                {
+                    lastErrorMessage = _sqlManager.ErrorMessage;
+                }
+                return flag;
             }
             lastErrorMessage = "_sqlManager not assigned";
             return false;
         }
 
+        /// <summary>
+        /// Sends the client's notification object one notification.
+        /// </summary>
         public void TestNotify()
         {
-
+            NotifyClient(WM_USER, "TestNotify");
         }
 
         /// <summary>
-        /// Converts an XML string to JSON in the same way Respond does. The input must start with
-        /// one node before the root element, such as a declaration, because the first child is
-        /// skipped. Without that node, the element after the root is converted instead.
+        /// Converts an XML string to JSON in the same way Respond does: only the root element is
+        /// converted, with or without a declaration before it.
         /// </summary>
         public string XMLToJSON(string xml)
         {
@@ -338,8 +350,7 @@ namespace RenbeZo.Helium.DB.COM
             // caller's XML.
             doc.XmlResolver = null;
             doc.LoadXml(xml);
-            XmlNode node = doc.FirstChild;
-            node = node.NextSibling;
+            XmlNode node = doc.DocumentElement;
             string jsonText = JsonConvert.SerializeXmlNode(node);
             return jsonText;
         }
