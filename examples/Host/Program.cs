@@ -64,7 +64,11 @@ namespace Host
                     values[i] = type.IsEnum ? Enum.Parse(type, args[i], true) : Convert.ChangeType(args[i], type, CultureInfo.InvariantCulture);
                 }
                 object result = method.Invoke(target, values);
-                return method.ReturnType == typeof(void) ? "done" : Convert.ToString(result, CultureInfo.InvariantCulture);
+                if (method.ReturnType == typeof(void))
+                    return "done";
+                if (result == null || result is string || result.GetType().IsPrimitive)
+                    return Convert.ToString(result, CultureInfo.InvariantCulture);
+                return string.Join(" ", result.GetType().GetProperties().Select(p => p.Name + "=" + p.GetValue(result, null)));
             }
             catch (TargetInvocationException ex)
             {
