@@ -19,14 +19,6 @@ namespace RenbeZo.Helium.DB.Services
         public readonly TracksService Tracks = new TracksService();
     }
 
-    public static class WSHelpers
-    {
-        public static int GetDefaultUserID(DbConnection connection)
-        {
-            throw new NotImplementedException("Web-service API in XML and JSON (001)");
-        }
-    }
-
     public class PlaylistsService
     {
         public List<PlaylistItem> GetPlaylists(int userId, int folderId, DbConnection connection)

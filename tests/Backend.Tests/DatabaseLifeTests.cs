@@ -125,7 +125,6 @@ namespace Backend.Tests
             BradevexDBLibrary db = new BradevexDBLibrary();
             Assert.Equal(string.Empty, db.InitGeneralHelper(TestDb.Templates));
             Assert.Contains("template.html", db.InitGeneralHelper(Path.GetTempPath() + "none" + Path.DirectorySeparatorChar));
-            db.InitGeneralHelper(TestDb.Templates);
         }
     }
 }

@@ -66,6 +66,20 @@ namespace Backend.Tests
             return db;
         }
 
+        /// <summary>
+        /// A library connected to a new database that holds the example's sample library.
+        /// </summary>
+        public BradevexDBLibrary Sample()
+        {
+            BradevexDBLibrary db = Library();
+            string seed = System.IO.File.ReadAllText(Templates + "../../../../../examples/sample-library.sql");
+            foreach (string statement in seed.Substring(seed.IndexOf("INSERT")).Split(new[] { ";\n" }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                Execute(statement);
+            }
+            return db;
+        }
+
         public object Scalar(string sql, params object[] args)
         {
             return DbHelper.Scalar(Manager().ActiveConnection, sql, args);

@@ -770,11 +770,11 @@ namespace RenbeZo.Helium.DB.COM
         }
 
         /// <summary>
-        /// Only the value 1 enables the LastFM option; 0, 2 and negative values all disable it.
+        /// Any value but 0 enables the LastFM option, so script callers may pass true as -1.
         /// </summary>
         public string GetNowPlayingPage(int userID, int detailID, int useLastFM)
         {
-            return _sqlManager.GetNowPlayingDocument(userID, detailID, useLastFM == 1);
+            return _sqlManager.GetNowPlayingDocument(userID, detailID, useLastFM != 0);
         }
 
         public string GetMIBTrackPage(int userID, int detailID)
