@@ -646,12 +646,9 @@ namespace RenbeZo.Helium.DB.COM
             return _sqlManager.GetMIBArtistDetailsListDocument(pageID, userID, _artistsPagingList, artistFilter);
         }
 
-        /// <summary>
-        /// Always returns an empty string and performs no database work.
-        /// </summary>
         public string GetMIBArtistThumbnailsPage(int pageID, int userID, int artistFilter)
         {
-            return string.Empty;
+            return _sqlManager.GetMIBArtistThumbsListDocument(pageID, userID, _artistsPagingList, artistFilter);
         }
 
         public string GetMIBPublisherDetailsPage(int pageID, int userID, int publisherFilter)

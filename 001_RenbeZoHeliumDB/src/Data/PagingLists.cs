@@ -28,6 +28,8 @@ namespace RenbeZo.Helium.DB.Data
         public const int PageSize = 25;
         private readonly DbConnection connection;
         private string loadedWith;
+        private string loadedSql;
+        private object[] loadedArgs;
         private string sortColumn;
         private bool sortAscending;
 
@@ -45,6 +47,8 @@ namespace RenbeZo.Helium.DB.Data
 
         public DataTable Load(string key, string sql, params object[] args)
         {
+            loadedSql = sql;
+            loadedArgs = args;
             if (Rows == null || key != loadedWith)
             {
                 Rows = DbHelper.Table(connection, sql, args);
@@ -53,6 +57,15 @@ namespace RenbeZo.Helium.DB.Data
                     Sort(sortColumn, sortAscending);
             }
             return Rows;
+        }
+
+        /// <summary>
+        /// The rows of the last load, loaded again when the list was cleared; an empty table
+        /// when the list was never loaded.
+        /// </summary>
+        public DataTable Reload()
+        {
+            return loadedSql == null ? new DataTable() : Load(loadedWith, loadedSql, loadedArgs);
         }
 
         protected void Sort(string column, bool ascending)
