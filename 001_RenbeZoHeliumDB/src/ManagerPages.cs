@@ -301,14 +301,14 @@ namespace RenbeZo.Helium.DB
             return MibPage(country, Section("Artists", Rows(ArtistSelect + "WHERE a.Country=@p0 ORDER BY a.Name", country), "Name", "Formed", "Disbanded"));
         }
 
-        private DataTable Countries()
+        private DataTable Countries(string order)
         {
-            return Rows("SELECT Country, COUNT(*) AS Artists FROM Artists WHERE Country IS NOT NULL AND Country<>@p0 GROUP BY Country ORDER BY Country", string.Empty);
+            return Rows("SELECT Country, COUNT(*) AS Artists FROM Artists WHERE Country IS NOT NULL AND Country<>@p0 GROUP BY Country ORDER BY " + order, string.Empty);
         }
 
         public string GetMIBCountriesListDocument(int userID)
         {
-            return MibPage(T("Countries"), Table(Countries(), "Country", "Artists"));
+            return MibPage(T("Countries"), Table(Countries("Country"), "Country", "Artists"));
         }
 
         private const string GenreTree = "SELECT c.CategoryID, c.Name AS Category, s.Name AS Style, g.Name AS Genre FROM GenreCategories c "
