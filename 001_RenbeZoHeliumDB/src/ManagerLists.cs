@@ -13,7 +13,7 @@ namespace RenbeZo.Helium.DB
     /// </summary>
     public partial class Manager
     {
-        private const string GenreSelect = "SELECT g.GenreID, g.Name, (SELECT COUNT(*) FROM Tracks t WHERE t.GenreID=g.GenreID) AS Tracks FROM Genres g ";
+        public const string GenreSelect = "SELECT g.GenreID, g.Name, (SELECT COUNT(*) FROM Tracks t WHERE t.GenreID=g.GenreID) AS Tracks FROM Genres g ";
         private const string ArtistFilter = "WHERE a.Name LIKE @p1 AND (@p2=0 OR a.ArtistID" + Favourite + "1)) ";
         private static readonly string[] AlbumColumns = { "Name", "Artist", "Year", "Tracks", "Length", "ReleaseType", "Rating" };
         private static readonly string[] ArtistColumns = { "Name", "Country", "Formed", "Disbanded", "Tracks" };
@@ -39,6 +39,7 @@ namespace RenbeZo.Helium.DB
         public bool FavArtListSortAsc { get; set; }
         public FavAlbListSort FavAlbListSort { get; set; }
         public bool FavAlbListSortAsc { get; set; }
+        public bool UseSortOrder { get; set; }
 
         private static string StartsWith(string filterChar)
         {

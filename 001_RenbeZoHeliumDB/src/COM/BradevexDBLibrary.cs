@@ -1440,12 +1440,12 @@ namespace RenbeZo.Helium.DB.COM
             return _sqlManager.GetMIBDiscoverTracksPageMain(detailID, userID);
         }
 
-        /// <summary>
-        /// Always returns an empty string.
-        /// </summary>
         public string WSGetLastPlayedTracks(int userID)
         {
-            return string.Empty;
+            HMMWS listItems = new HMMWS();
+            listItems.Status = WS_STATUS_OK;
+            listItems.TrackListItems = DataServiceWS.Instance.Tracks.GetLastPlayedTracks(userID, _sqlManager.ActiveConnection);
+            return Respond(listItems, false);
         }
 
         public string GetDiscoverArtistsAsXML(string artist, int userId)
