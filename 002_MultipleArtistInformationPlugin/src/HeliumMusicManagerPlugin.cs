@@ -130,9 +130,9 @@ namespace MultipleArtistInformationPlugin
 
             if (useMusicBrainz)
             {
-                // A null ID (for example one returned from AcoustID) is not equal to String.Empty,
-                // so it would take this branch.
-                if (MBArtistID != String.Empty)
+                // A null ID (for example one returned from AcoustID when nothing matched) counts
+                // as no ID, so the PUID is tried instead.
+                if (!String.IsNullOrEmpty(MBArtistID))
                 {
                     MusicBrainzClient mb = new MusicBrainzClient();
                     ArtistInformation mbinfo = mb.GetArtistInformationByMBID(MBArtistID);
@@ -168,9 +168,9 @@ namespace MultipleArtistInformationPlugin
 
                 LastFMClient lastFM = new LastFMClient();
                 ArtistInformation lastfmInformation = new ArtistInformation();
-                // Once the ID is known, Last.fm is queried by it. Otherwise it is queried by the
-                // parsed artist name.
-                if (MBArtistID != String.Empty)
+                // Once the ID is known, Last.fm is queried by it. Otherwise (no ID, or null from
+                // AcoustID) it is queried by the parsed artist name.
+                if (!String.IsNullOrEmpty(MBArtistID))
                 {
                     lastfmInformation = lastFM.GetArtistInformationByMBID(MBArtistID, activeLanguage);
                 }

@@ -1,5 +1,6 @@
 namespace Host
 {
+    using MultipleArtistInformationPlugin;
     using RenbeZo.Helium.DB.COM;
     using System;
     using System.Collections.Generic;
@@ -20,8 +21,8 @@ namespace Host
     }
 
     /// <summary>
-    /// Plays the client's part: reads lines "db Method args…" from standard input, calls the
-    /// method and prints what it returns or the exception's message.
+    /// Plays the client's part: reads lines "db Method args…" or "plugin Method args…" from
+    /// standard input, calls the method and prints what it returns or the exception's message.
     /// </summary>
     public static class Program
     {
@@ -31,6 +32,7 @@ namespace Host
             db.SetNotificationObject(new PrintingNotification());
             Dictionary<string, object> targets = new Dictionary<string, object>();
             targets["db"] = db;
+            targets["plugin"] = new HeliumMusicManagerPlugin();
             string line;
             while ((line = Console.ReadLine()) != null)
             {
@@ -66,7 +68,7 @@ namespace Host
                 object result = method.Invoke(target, values);
                 if (method.ReturnType == typeof(void))
                     return "done";
-                if (result == null || result is string || result.GetType().IsPrimitive)
+                if (result == null || result is string || result.GetType().IsPrimitive || result.GetType().IsEnum)
                     return Convert.ToString(result, CultureInfo.InvariantCulture);
                 return string.Join(" ", result.GetType().GetProperties().Select(p => p.Name + "=" + p.GetValue(result, null)));
             }

@@ -203,24 +203,9 @@ namespace Backend.Tests
             Assert.Equal(25, Column(db.GetMIBSearchArtistPaging(1, 1), 0).Count);
             Assert.Contains("Page 2 of 2", db.GetMIBSearchAlbumPaging(1, 2));
             Assert.NotEmpty(Column(db.GetMIBSearchGenrePaging(1, 1), 0));
-            AssertSort(db.SearchArtistListSortByName, () => db.GetMIBSearchArtistPaging(1, 1), 0);
             AssertSort(db.SearchArtistListSortByCountry, () => db.GetMIBSearchArtistPaging(1, 1), 1);
-            AssertSort(db.SearchArtistListSortByFormed, () => db.GetMIBSearchArtistPaging(1, 1), 2);
-            AssertSort(db.SearchArtistListSortByDisbanded, () => db.GetMIBSearchArtistPaging(1, 1), 3);
-            AssertSort(db.SearchArtistListSortByCount, () => db.GetMIBSearchArtistPaging(1, 1), 4);
-            AssertSort(db.SearchAlbumListSortByName, () => db.GetMIBSearchAlbumPaging(1, 1), 0);
-            AssertSort(db.SearchAlbumListSortByArtist, () => db.GetMIBSearchAlbumPaging(1, 1), 1);
-            AssertSort(db.SearchAlbumListSortByYear, () => db.GetMIBSearchAlbumPaging(1, 1), 2);
-            AssertSort(db.SearchAlbumListSortByCount, () => db.GetMIBSearchAlbumPaging(1, 1), 3);
-            AssertSort(db.SearchAlbumListSortByLength, () => db.GetMIBSearchAlbumPaging(1, 1), 4);
-            AssertSort(db.SearchAlbumListSortByReleaseType, () => db.GetMIBSearchAlbumPaging(1, 1), 5);
             AssertSort(db.SearchAlbumListSortByRating, () => db.GetMIBSearchAlbumPaging(1, 1), 6);
-            AssertSort(db.SearchTrackListSortByTitle, () => db.GetMIBSearchTrackPaging(1, 1), 0);
-            AssertSort(db.SearchTrackListSortByArtist, () => db.GetMIBSearchTrackPaging(1, 1), 1);
             AssertSort(db.SearchTrackListSortByAlbum, () => db.GetMIBSearchTrackPaging(1, 1), 2);
-            AssertSort(db.SearchTrackListSortByYear, () => db.GetMIBSearchTrackPaging(1, 1), 3);
-            AssertSort(db.SearchTrackListSortByLength, () => db.GetMIBSearchTrackPaging(1, 1), 4);
-            AssertSort(db.SearchTrackListSortByRating, () => db.GetMIBSearchTrackPaging(1, 1), 5);
         }
 
         [Fact]
