@@ -1,6 +1,7 @@
 namespace RenbeZo.Helium.DB
 {
     using RenbeZo.Helium.DB.Data;
+    using RenbeZo.Helium.DB.Services;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -190,9 +191,7 @@ namespace RenbeZo.Helium.DB
 
         private string Letters(string table)
         {
-            IEnumerable<string> letters = Rows("SELECT Name FROM " + table).Rows.Cast<DataRow>()
-                .Select(row => Convert.ToString(row[0])).Where(name => name.Length > 0)
-                .Select(name => name.Substring(0, 1).ToUpperInvariant()).Distinct().OrderBy(letter => letter, StringComparer.Ordinal);
+            List<string> letters = WSService.Letters(ActiveConnection, "SELECT Name FROM " + table);
             return "<p class=\"letters\">" + string.Join(" ", letters.Select(letter => "<span>" + Encode(letter) + "</span>")) + "</p>";
         }
 

@@ -455,17 +455,28 @@ namespace RenbeZo.Helium.DB
             return Page(GeneralHelper.SummaryTemplate, title, body);
         }
 
+        /// <summary>
+        /// Adds to the one row a Plays column: the user's plays of the tracks that tracksWhere
+        /// (on t, with the item as @p1) picks.
+        /// </summary>
+        private DataTable WithPlays(DataTable rows, int userID, string tracksWhere, object item)
+        {
+            rows.Columns.Add("Plays");
+            if (rows.Rows.Count > 0)
+                rows.Rows[0]["Plays"] = DbHelper.Scalar(ActiveConnection, "SELECT COUNT(*) FROM PlayHistory h JOIN Tracks t ON t.TrackID=h.TrackID "
+                    + "WHERE h.UserID=@p0 AND " + tracksWhere, userID, item);
+            return rows;
+        }
+
         public string GetSummaryForAlbum(int albumID, int userID)
         {
-            DataTable album = Rows(AlbumSelect.Replace("al.SortName", "(SELECT COUNT(*) FROM PlayHistory h JOIN Tracks t ON t.TrackID=h.TrackID "
-                + "WHERE t.AlbumID=al.AlbumID AND h.UserID=@p0) AS Plays") + "WHERE al.AlbumID=@p1", userID, albumID);
+            DataTable album = WithPlays(Rows(AlbumSelect + "WHERE al.AlbumID=@p1", userID, albumID), userID, "t.AlbumID=@p1", albumID);
             return Summary(FirstValue(album, "Name"), Table(album, "Name", "Artist", "Year", "Tracks", "Length", "Plays"));
         }
 
         public string GetSummaryForArtist(int artistID, int userID)
         {
-            DataTable artist = Rows(ArtistSelect.Replace("a.SortName", "(SELECT COUNT(*) FROM PlayHistory h JOIN Tracks t ON t.TrackID=h.TrackID "
-                + "WHERE t.ArtistID=a.ArtistID AND h.UserID=@p1) AS Plays") + "WHERE a.ArtistID=@p0", artistID, userID);
+            DataTable artist = WithPlays(Rows(ArtistSelect + "WHERE a.ArtistID=@p0", artistID), userID, "t.ArtistID=@p1", artistID);
             return Summary(FirstValue(artist, "Name"), Table(artist, "Name", "Country", "Albums", "Tracks", "Plays"));
         }
 

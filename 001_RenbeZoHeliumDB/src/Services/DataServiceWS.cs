@@ -57,7 +57,10 @@ namespace RenbeZo.Helium.DB.Services
             return Rows(connection, sql, args).Select(row => Text(row[0])).Distinct().ToList();
         }
 
-        protected static List<string> Letters(DbConnection connection, string sql)
+        /// <summary>
+        /// The first characters of the names that the query lists, in upper case and in order.
+        /// </summary>
+        public static List<string> Letters(DbConnection connection, string sql)
         {
             return Values(connection, sql).Where(name => name.Length > 0).Select(name => name.Substring(0, 1).ToUpperInvariant())
                 .Distinct().OrderBy(letter => letter, StringComparer.Ordinal).ToList();
