@@ -261,16 +261,18 @@ namespace MultipleArtistInformationPlugin
         /// </summary>
         public int ConfigurePlugin()
         {
-            ConfigForm settings = new ConfigForm();
-            DialogResult r = settings.ShowDialog();
-            switch (r)
+            using (ConfigForm settings = new ConfigForm())
             {
-                case DialogResult.OK:
-                    settings.SaveSettings();
-                    return 0;
-                case DialogResult.Cancel:
-                default:
-                    return 1;
+                DialogResult r = settings.ShowDialog();
+                switch (r)
+                {
+                    case DialogResult.OK:
+                        settings.SaveSettings();
+                        return 0;
+                    case DialogResult.Cancel:
+                    default:
+                        return 1;
+                }
             }
         }
         #endregion

@@ -50,6 +50,7 @@ namespace Backend.Tests
             Assert.Equal("Aurora Lane|US|mbid-artist-1|Pop;Indie;Rock", Search("<Input><PUID>none</PUID><Artist>Aurora Lane</Artist></Input>"));
             Assert.Equal("Blue Harbor|Germany|mbid-artist-2|Synth Pop", Search("<Input><FingerPrint>x</FingerPrint><FingerPrint>AQADtEmUaEkS</FingerPrint></Input>"));
             Assert.Equal("Aurora Lane|US|mbid-artist-1|Pop;Indie;Rock", Search("<Input><FingerPrint>none</FingerPrint><Artist>Aurora Lane</Artist></Input>"));
+            Assert.Equal("Blue Harbor|Germany|mbid-artist-2|Synth Pop", Search("<Input><FingerPrint>none</FingerPrint><PUID>puid-2</PUID></Input>"));
 
             File.WriteAllText("lastfm-plugin.dat", "ActiveLanguage=1\n");
             Assert.Equal("Aurora Lane|US|mbid-artist-1|Pop;Rock", Search("Aurora Lane"));
