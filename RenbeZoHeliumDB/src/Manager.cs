@@ -41,7 +41,7 @@ namespace RenbeZo.Helium.DB
             "Podcasts (PodcastID INT, Name VARCHAR(255), Url TEXT, Description TEXT)"
         };
 
-        private const string DBVersion = "10.02";
+        public const string DBVersion = "10.02";
         private const int NotifyProgress = 1;
 
         private readonly DatabaseType databaseType;

@@ -198,12 +198,12 @@ namespace RenbeZo.Helium.DB.COM
         {
             if (_sqlManager != null)
             {
-                bool flag = _sqlManager.TestConnection();
-                if (!flag)
+                bool connected = _sqlManager.TestConnection();
+                if (!connected)
                 {
                     lastErrorMessage = _sqlManager.ErrorMessage;
                 }
-                return flag;
+                return connected;
             }
             lastErrorMessage = "_sqlManager not assigned";
             return false;
@@ -213,12 +213,12 @@ namespace RenbeZo.Helium.DB.COM
         {
             if (_sqlManager != null)
             {
-                bool flag = _sqlManager.VerifyDatabase();
-                if (!flag)
+                bool verified = _sqlManager.VerifyDatabase();
+                if (!verified)
                 {
                     lastErrorMessage = _sqlManager.ErrorMessage;
                 }
-                return flag;
+                return verified;
             }
             lastErrorMessage = "_sqlManager not assigned";
             return false;
@@ -239,7 +239,7 @@ namespace RenbeZo.Helium.DB.COM
         /// </summary>
         public string CurrentDBVersion()
         {
-            return "10.02";
+            return Manager.DBVersion;
         }
 
         public void SetNotificationObject(IBradevexDBNotificationObject notificationObbject)
@@ -275,10 +275,10 @@ namespace RenbeZo.Helium.DB.COM
         public IBradevexDBImporter GetImporter(int index)
         {
             HMMImporter importer = importerFramework.getImporter(index);
-            BradevexDBImporter importer2 = new BradevexDBImporter();
-            importer2.ImporterName = importer.ImporterName;
-            importer2.Filename = importer.Filename;
-            return importer2;
+            BradevexDBImporter copy = new BradevexDBImporter();
+            copy.ImporterName = importer.ImporterName;
+            copy.Filename = importer.Filename;
+            return copy;
         }
 
         public void ReadImporters(string importerPath)
@@ -304,12 +304,12 @@ namespace RenbeZo.Helium.DB.COM
         {
             if (_sqlManager != null)
             {
-                bool flag = _sqlManager.TestServerConnection();
-                if (!flag)
+                bool connected = _sqlManager.TestServerConnection();
+                if (!connected)
                 {
                     lastErrorMessage = _sqlManager.ErrorMessage;
                 }
-                return flag;
+                return connected;
             }
             lastErrorMessage = "_sqlManager not assigned";
             return false;
@@ -319,12 +319,12 @@ namespace RenbeZo.Helium.DB.COM
         {
             if (_sqlManager != null)
             {
-                bool flag = _sqlManager.TestServerConnection();
-                if (!flag)
+                bool connected = _sqlManager.TestServerConnection();
+                if (!connected)
                 {
                     lastErrorMessage = _sqlManager.ErrorMessage;
                 }
-                return flag;
+                return connected;
             }
             lastErrorMessage = "_sqlManager not assigned";
             return false;
@@ -350,9 +350,7 @@ namespace RenbeZo.Helium.DB.COM
             // caller's XML.
             doc.XmlResolver = null;
             doc.LoadXml(xml);
-            XmlNode node = doc.DocumentElement;
-            string jsonText = JsonConvert.SerializeXmlNode(node);
-            return jsonText;
+            return JsonConvert.SerializeXmlNode(doc.DocumentElement);
         }
 
         /// <summary>
@@ -1411,8 +1409,7 @@ namespace RenbeZo.Helium.DB.COM
 
         public string GetDiscoverArtistsPageMain(string artist, int userID)
         {
-            string html = _sqlManager.GetMIBDiscoverArtistsPageMain(artist, userID);
-            return html;
+            return _sqlManager.GetMIBDiscoverArtistsPageMain(artist, userID);
         }
 
         public string GetDiscoverArtistsTrackList(string artist, int userID, string divId)
@@ -1703,21 +1700,18 @@ namespace RenbeZo.Helium.DB.COM
             if (isJSON)
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(HMMWS));
-                string str;
+                string serialized;
                 using (StringWriter writer = new Utf8StringWriter())
                 {
                     serializer.Serialize(writer, data);
-                    str = writer.ToString();
+                    serialized = writer.ToString();
                 }
                 XmlDocument doc = new XmlDocument();
-                doc.LoadXml(str);
+                doc.LoadXml(serialized);
                 // The serializer always writes the XML declaration first, so FirstChild is the
                 // declaration and NextSibling is the HMMWS root element. Converting FirstChild
                 // instead would produce JSON for the declaration only.
-                XmlNode node = doc.FirstChild;
-                node = node.NextSibling;
-                string jsonText = JsonConvert.SerializeXmlNode(node);
-                return jsonText;
+                return JsonConvert.SerializeXmlNode(doc.FirstChild.NextSibling);
             }
             XmlSerializer xs = new XmlSerializer(typeof(HMMWS));
             string xml;
@@ -1765,14 +1759,14 @@ namespace RenbeZo.Helium.DB.COM
 
         public string GetCachedStartPage(int userId, string tabName)
         {
-            // TrimStart with an empty char array removes leading whitespace, so the cached page
-            // starts with its first non-blank character.
-            return _sqlManager.GetMIBStartDocumentCached(userId, tabName).TrimStart(new char[0]);
+            // TrimStart removes leading whitespace, so the cached page starts with its first
+            // non-blank character.
+            return _sqlManager.GetMIBStartDocumentCached(userId, tabName).TrimStart();
         }
 
         public string GetCachedArtistPage(string artist, int userId, string tabName)
         {
-            return _sqlManager.GetMIBArtistDocumentCached(artist, userId, tabName).TrimStart(new char[0]);
+            return _sqlManager.GetMIBArtistDocumentCached(artist, userId, tabName).TrimStart();
         }
 
         public void SetArtistFilterChar(string filterChar)
