@@ -80,9 +80,7 @@ namespace MultipleArtistInformationPlugin
         private ArtistInformation GetResultFromMusicBrainz(string puid)
         {
             MusicBrainzClient client = new MusicBrainzClient();
-            ArtistInformation data = client.GetArtistInformationByPUID(puid);
-
-            return data;
+            return client.GetArtistInformationByPUID(puid);
         }
 
 		#region IBradevexArtistInformationEx Members
@@ -103,11 +101,11 @@ namespace MultipleArtistInformationPlugin
             #endregion
 
             #region Read plugin settings
-            PluginSettings mbdPlugin = new PluginSettings(Constants.SettingsFilename);
+            PluginSettings settings = new PluginSettings(Constants.SettingsFilename);
 
-            bool useMusicBrainz = mbdPlugin.GetBool(Constants.USE_MUSICBRAINZ, true);
-            bool useDiscogs     = mbdPlugin.GetBool(Constants.USE_DISCOGS, true);
-            bool useLastFM      = mbdPlugin.GetBool(Constants.USE_LASTFM, true);
+            bool useMusicBrainz = settings.GetBool(Constants.USE_MUSICBRAINZ, true);
+            bool useDiscogs     = settings.GetBool(Constants.USE_DISCOGS, true);
+            bool useLastFM      = settings.GetBool(Constants.USE_LASTFM, true);
             #endregion
 
             #region Get MB ID
@@ -162,9 +160,9 @@ namespace MultipleArtistInformationPlugin
             {
                 // Reads the language from the Last.fm plug-in's settings file, so both plug-ins
                 // use the same language. It is 0 when the setting is not stored.
-                PluginSettings lastFMPlugin = new PluginSettings(@"lastfm-plugin.dat");
+                PluginSettings lastFMSettings = new PluginSettings(@"lastfm-plugin.dat");
 
-                int activeLanguage = lastFMPlugin.GetInt(@"ActiveLanguage", 0);
+                int activeLanguage = lastFMSettings.GetInt(@"ActiveLanguage", 0);
 
                 LastFMClient lastFM = new LastFMClient();
                 ArtistInformation lastfmInformation = new ArtistInformation();
@@ -217,7 +215,7 @@ namespace MultipleArtistInformationPlugin
             string output = result.toXML();
             // The detailed artist XML goes inside the Details of a single search item.
             // GetArtistResult later returns that cached data unchanged.
-            BradevexPluginResult outputXML = new BradevexPluginResult();
+            BradevexPluginResult searchResult = new BradevexPluginResult();
             SearchResultItem item = new SearchResultItem();
             item.Title = input.Artist;
             // The artist name doubles as the item ID, which the client hands back to
@@ -227,14 +225,12 @@ namespace MultipleArtistInformationPlugin
 
             if (!String.IsNullOrEmpty(MBArtistID))
             {
-                outputXML.Artist.MusicBrainzArtistID = MBArtistID;
+                searchResult.Artist.MusicBrainzArtistID = MBArtistID;
 
             }
 
-            outputXML.SearchResults.ResultList.Add(item);
-			string resultOutput = outputXML.toXML();
-
-			return resultOutput;
+            searchResult.SearchResults.ResultList.Add(item);
+			return searchResult.toXML();
 		}
 
 		/// <summary>
