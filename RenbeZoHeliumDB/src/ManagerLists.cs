@@ -121,10 +121,7 @@ namespace RenbeZo.Helium.DB
             return MibPage(T("Albums"), Albums(LoadAlbums(userID, list, releaseTypeFilter), pageID, false));
         }
 
-        /// <summary>
-        /// The thumbnails page of the albums.
-        /// </summary>
-        public string GetMIBAlbumDetailsListDocumentDetails(int pageID, int userID, AlbumsPagingList list, int releaseTypeFilter)
+        public string GetMIBAlbumThumbsListDocument(int pageID, int userID, AlbumsPagingList list, int releaseTypeFilter)
         {
             return MibPage(T("Albums"), Albums(LoadAlbums(userID, list, releaseTypeFilter), pageID, true));
         }

@@ -636,7 +636,7 @@ namespace RenbeZo.Helium.DB.COM
 
         public string GetMIBAlbumThumbnailsPage(int pageID, int userID, int releaseTypeFilter)
         {
-            return _sqlManager.GetMIBAlbumDetailsListDocumentDetails(pageID, userID, _albumsPagingList, releaseTypeFilter);
+            return _sqlManager.GetMIBAlbumThumbsListDocument(pageID, userID, _albumsPagingList, releaseTypeFilter);
         }
 
         public string GetMIBArtistDetailsPage(int pageID, int userID, int artistFilter)
