@@ -115,10 +115,6 @@ namespace RenbeZo.Helium.DB.COM
         string GetMIBStartPage(int userID);
         [System.Runtime.InteropServices.DispId(31)]
         string GetMIBGenreOverviewPage(int userID);
-        /// <summary>
-        /// The cache type picks which cached pages are dropped; call it after data changes so the
-        /// page methods do not serve stale HTML.
-        /// </summary>
         [System.Runtime.InteropServices.DispId(32)]
         string GetMIBStatisticsPage(int userID);
         [System.Runtime.InteropServices.DispId(33)]
@@ -255,8 +251,8 @@ namespace RenbeZo.Helium.DB.COM
         [System.Runtime.InteropServices.DispId(91)]
         string GetMIBTrackPage(int userID, int detailID);
         /// <summary>
-        /// Sort methods take an int flag for ascending and return nothing; they change state that
-        /// the next page or list call reads, so call them before fetching the page.
+        /// The cache type picks which cached pages are dropped; call it after data changes so the
+        /// page methods do not serve stale HTML.
         /// </summary>
         [System.Runtime.InteropServices.DispId(92)]
         void ClearMIBCahe(int cacheType);
@@ -299,6 +295,8 @@ namespace RenbeZo.Helium.DB.COM
         [System.Runtime.InteropServices.DispId(111)]
         string GetCharts(int userID);
         /// <summary>
+        /// Sort methods take an int flag for ascending and return nothing; they change state that
+        /// the next page or list call reads, so call them before fetching the page.
         /// Sort state is held per list, so sorting artists does not change the album or search
         /// order.
         /// </summary>
